@@ -33,29 +33,7 @@ namespace UnityEngine
             Time.deltaTime = deltaTime;
             time += deltaTime;
             Input.NextFrame();
-            List<MonoBehaviour> scripts = new List<MonoBehaviour>();
-            foreach (GameObject gameObject in objects)
-            {
-                if (gameObject.activeInHierarchy)
-                {
-                    foreach (Component component in gameObject.components)
-                    {
-                        if (component is MonoBehaviour script)
-                        {
-                            scripts.Add(script);
-                        }
-                    }
-                }
-            }
-            foreach (MonoBehaviour script in scripts)
-            {
-                if (!script.started)
-                {
-                    script.started = true;
-                    script.Call("Start");
-                }
-            }
-            foreach (MonoBehaviour script in scripts)
+            foreach (MonoBehaviour script in StartScripts())
             {
                 if (script.gameObject.activeInHierarchy)
                 {
@@ -74,6 +52,7 @@ namespace UnityEngine
                     Resume(routine.owner, routine.steps);
                 }
             }
+            StartScripts();
             Collide();
             foreach (GameObject gameObject in destroying)
             {
@@ -95,6 +74,27 @@ namespace UnityEngine
             {
                 routines.Add((owner, steps, time + ((WaitForSeconds)steps.Current).seconds));
             }
+        }
+
+        static List<MonoBehaviour> StartScripts()
+        {
+            List<MonoBehaviour> scripts = new List<MonoBehaviour>();
+            foreach (GameObject gameObject in objects.ToArray())
+            {
+                foreach (Component component in gameObject.components)
+                {
+                    if (component is MonoBehaviour script && gameObject.activeInHierarchy)
+                    {
+                        scripts.Add(script);
+                        if (!script.started)
+                        {
+                            script.started = true;
+                            script.Call("Start");
+                        }
+                    }
+                }
+            }
+            return scripts;
         }
 
         static void Collide()
