@@ -22,18 +22,16 @@ public class Timer : MonoBehaviour
         if (timerFlag)
         {
             seconds += Time.deltaTime;
-            // The hour rollover runs before the minute one, so a minute reaching 60 is carried one
-            // frame later.
-            if (minute >= 60)
-            {
-                hour++;
-                minute = minute - 60;
-            }
             if (seconds >= 60f)
             {
                 minute++;
                 // Subtracting 60 instead of zeroing keeps the fraction, so 60.3 becomes 0.3.
                 seconds = seconds - 60f;
+            }
+            if (minute >= 60)
+            {
+                hour++;
+                minute = minute - 60;
             }
 
             // Text is rebuilt only when the whole second changes, not every frame.

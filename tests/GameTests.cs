@@ -180,10 +180,15 @@ public class GameTests
     }
 
     [Fact]
-    public void TimerShowsTheTimePlayed()
+    public void TimerShowsTheTimePlayedAndCarriesTheHour()
     {
         Game.Run("wait 2.5");
         Assert.Equal("00:00:02", Text(Game.timer));
+        Timer timer = Game.timer.GetComponent<Timer>();
+        timer.minute = 59;
+        timer.seconds = 59.99f;
+        Game.Run("wait 0.017");
+        Assert.Equal("01:00:00", Text(Game.timer));
     }
 
     [Fact]
