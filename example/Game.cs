@@ -212,8 +212,8 @@ public static class Game
 
     static GameObject Generator(string name, float timeMin, float timeMax, float position, GameObject[] enemies)
     {
-        GameObject generator = new GameObject(name);
-        EnemyGenerator script = generator.AddComponent<EnemyGenerator>();
+        GameObject spawner = new GameObject(name);
+        EnemyGenerator script = spawner.AddComponent<EnemyGenerator>();
         script.wave = 1;
         script.generateTimeMin = timeMin;
         script.generateTimeMax = timeMax;
@@ -224,6 +224,6 @@ public static class Game
         script.enemy_LV03 = enemies[2];
         script.enemy_LV04 = enemies[3];
         script.enemy_LV05 = enemies[4];
-        return generator;
+        return spawner;
     }
 }
