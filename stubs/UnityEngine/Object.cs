@@ -41,6 +41,21 @@ namespace UnityEngine
             }
         }
 
+        public static bool operator ==(Object a, Object b)
+        {
+            return ReferenceEquals(Alive(a), Alive(b));
+        }
+
+        public static bool operator !=(Object a, Object b)
+        {
+            return !(a == b);
+        }
+
+        static Object Alive(Object value)
+        {
+            return value is GameObject gameObject && gameObject.destroyed ? null : value;
+        }
+
         internal Object Copy()
         {
             return (Object)MemberwiseClone();
@@ -124,6 +139,10 @@ namespace UnityEngine
 
         public void SendMessage(string methodName, object value = null)
         {
+            if (destroyed)
+            {
+                throw new System.InvalidOperationException(name + " has been destroyed, but " + methodName + " is still sent to it.");
+            }
             if (!activeInHierarchy)
             {
                 return;
@@ -235,7 +254,7 @@ namespace UnityEngine
             MethodInfo method = GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
             if (method != null)
             {
-                method.Invoke(this, method.GetParameters().Length == 0 ? null : new object[] { value });
+                method.Invoke(this, BindingFlags.DoNotWrapExceptions, null, method.GetParameters().Length == 0 ? null : new object[] { value }, null);
             }
         }
     }
