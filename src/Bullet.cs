@@ -22,7 +22,10 @@ public class Bullet : MonoBehaviour
     /// </summary>
     void ObjectDestroy()
     {
-        playerPrefab.SendMessage("BulletFlagOn");
+        if (playerPrefab != null)
+        {
+            playerPrefab.SendMessage("BulletFlagOn");
+        }
         Destroy(gameObject);
     }
 

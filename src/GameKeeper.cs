@@ -86,7 +86,10 @@ public class GameKeeper : MonoBehaviour
 	void GameOver()
 	{
 		/* プレイヤー機のオブジェクトにメッセージを送る */
-		playerPrefab.SendMessage("GameOver");
+		if (playerPrefab != null)
+		{
+			playerPrefab.SendMessage("GameOver");
+		}
 		audioSource.PlayOneShot(se02);
 
 		// PlayerDestroy and GameOver both start Delay, so if both run, the spawners and timer each

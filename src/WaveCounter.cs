@@ -31,7 +31,10 @@ public class WaveCounter : MonoBehaviour
         // Resetting to the full waveTime drops any overshoot, so waves drift slightly later over
         // time.
         waveTimeCache = waveTime;
-        Player.SendMessage("NextWave");
+        if (Player != null)
+        {
+            Player.SendMessage("NextWave");
+        }
         EnemyGenerator_S.SendMessage("NextWave");
         EnemyGenerator_M.SendMessage("NextWave");
         EnemyGenerator_L.SendMessage("NextWave");
