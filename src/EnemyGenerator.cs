@@ -18,7 +18,6 @@ public class EnemyGenerator : MonoBehaviour
     public bool generateFlag;
     public Vector3 target;
     float generateTime;
-    float enemyPositionCache;
 
     void Start()
     {
@@ -41,8 +40,7 @@ public class EnemyGenerator : MonoBehaviour
     {
         generateFlag = false;
         // Float Random.Range gives an x anywhere in the symmetric band around zero.
-        enemyPositionCache = Random.Range(-enemyPosition, enemyPosition);
-        target.x = enemyPositionCache;
+        target.x = Random.Range(-enemyPosition, enemyPosition);
         target.y = 0;
         target.z = 55;
         // The generator itself is moved to the spawn point, so the enemy uses its own transform
