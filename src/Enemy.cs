@@ -22,7 +22,7 @@ public class Enemy : MonoBehaviour
         // Float overload of Random.Range, so any speed between min and max is possible.
         enemySpeed = Random.Range(enemySpeedMin, enemySpeedMax);
         // Int overload, giving 1 to 3 with the upper bound excluded.
-        enemyType = UnityEngine.Random.Range(1,4);
+        enemyType = Random.Range(1,4);
         EnemyType();
     }
 
