@@ -4,7 +4,6 @@ using UnityEngine.UI;
 public class Counter : MonoBehaviour
 {
     public int enemyCount;
-    float oldSeconds;
     Text countText;
 
     void Start()
