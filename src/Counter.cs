@@ -17,7 +17,7 @@ public class Counter : MonoBehaviour
     }
 
     /// <summary>
-    /// Called by name through SendMessage from Enemy.ObjectDestroy.
+    /// Called by name through SendMessage from GameKeeper.EnemyDestroy.
     /// </summary>
     void EnemyDestroy()
     {

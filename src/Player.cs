@@ -78,7 +78,7 @@ public class Player : MonoBehaviour
     }
 
     /// <summary>
-    /// Sent by Bullet when it hits an enemy.
+    /// Sent by Bullet when it hits an enemy or the wall.
     /// </summary>
     void BulletFlagOn()
     {
